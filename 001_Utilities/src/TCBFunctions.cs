@@ -1,0 +1,7 @@
+namespace Utilities
+{
+  /// <summary>
+  /// Callback with no arguments returning a bool.
+  /// </summary>
+  public delegate bool TCbBoolFunction();
+}
