@@ -118,7 +118,7 @@ namespace Utilities
 			sFehlerTxt = "";
 			FileInfo fi = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
 
-			string sLogFilePath = ConfigUtils.ReadConfig_Str("GLOBALSETTINGS", "DIR_LOG", @"..\LOG\", pConfigIni);
+			string sLogFilePath = ConfigUtils.ReadConfig_Str("GLOBALSETTINGS", "DIR_LOG", @"..\LOG\", pConfigIni, "");
 			sLogFilePath = DirUtils.IncludeTrailingBackslash(sLogFilePath);
 			// Resolving and then relativising the path normalises it; a result still containing
 			// ".\" is anchored at the executable's directory rather than the working directory.

@@ -326,7 +326,7 @@ namespace Utilities
             return slTrennFelder;
         }
 
-        public static string ClearEmptyLines(string sLines)
+        public static string ClearEmptyLines(this string sLines)
         {
             // This splits on CR and LF separately, drops blank or whitespace-only lines, and also
             // removes duplicate lines while keeping the first occurrence. The result is joined
