@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using LorleLia.Utilities;
+using Utilities;
 
 namespace LorleLia
 {

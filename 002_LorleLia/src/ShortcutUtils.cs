@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using LorleLia;
-using LorleLia.Utilities;
+using Utilities;
 using IWshRuntimeLibrary;
 
 namespace LorleLia

@@ -50,7 +50,7 @@ namespace LorleLia {
         }
 
         internal static void WriteInfoLog(string sDir, string sMsg) {
-
+            new InstallLog(sDir).WriteMessage(sMsg);
         }
 
         /// <summary>
