@@ -38,6 +38,26 @@ namespace Tests
             Assert.Contains("bad state", File.ReadAllText(log.FFehlerTxt));
         }
 
+        [Fact]
+        public void U4_GetLogFileName_AnchorsAFolderAboveTheProgramAtTheProgram()
+        {
+            string sLogDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "logs-x"));
+            MyConfigFile ini = new MyConfigFile(WriteIni("up.ini", "[GLOBALSETTINGS]", "DIR_LOG=" + sLogDir));
+            // a working folder deeper than the program's, so surplus "../" do not stop at the root
+            string sWork = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(NewDir("deep"), "a/b/c/d/e/f/g/h/i/j/k/l")).FullName;
+            try
+            {
+                LogUtils.WriteWarning(null, "next to the program", null, ini);
+                Assert.Contains("next to the program", File.ReadAllText(Directory.GetFiles(sLogDir, "*.log").Single()));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = sWork;
+                Directory.Delete(sLogDir, true);
+            }
+        }
+
         [Theory]
         [InlineData(eLogLevel.None, "")]
         [InlineData(eLogLevel.Error, "EW")]

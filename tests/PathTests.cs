@@ -39,6 +39,22 @@ namespace Tests
         }
 
         [Fact]
+        public void U11_SuiteFilesFallBackWhenTheirFolderIsMissing()
+        {
+            string sRoot = NewDir("root");
+            string sMissing = Path.Combine(sRoot, "missing");
+            File.WriteAllText(Path.Combine(sRoot, "MIROZO_DSfG_Msgs.xml"), "");
+            MyConfigFile ini = new MyConfigFile(WriteIni("missing.ini", "[GLOBALSETTINGS]", "DIR_RES=" + sMissing, "DIR_DATA=" + sMissing));
+            Assert.Equal(sMissing + S + "ES-DeviceTypes.xml", EcoSuiteFilesAndPaths.C_ConfigXml_DeviceTypes(ini));
+            Assert.Equal(sMissing + S + "ES-DeviceDefs.xml", EcoSuiteFilesAndPaths.C_ConfigXml_DeviceDefs(ini));
+            Assert.Equal(Path.Combine(sRoot, "MIROZO_DSfG_Msgs.xml"), Path.GetFullPath(EcoSuiteFilesAndPaths.C_ConfigXml_DSfGMsgDefs(ini)));
+
+            ini.SetValue("GLOBALSETTINGS", "DIR_RES", sRoot, false);
+            ini.SetValue("GLOBALSETTINGS", "LANGFILEPATH", sMissing, false);
+            Assert.Equal(sRoot + S + "Languages.xml", EcoSuiteFilesAndPaths.C_ConfigXml_Languages(ini));
+        }
+
+        [Fact]
         public void U12_DirUtils_CreatesCopiesListsComparesAndClearsFolders()
         {
             string sRoot = NewDir("dirs");

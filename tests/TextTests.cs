@@ -41,7 +41,10 @@ namespace Tests
             Assert.Equal("§ÄÖÜäöüß", StringUtils.WAsciiToISO646_De("@[\\]{|}~"));
             Assert.True(StringUtils.IsIPv4Address("10.20.30.40"));
             Assert.False(StringUtils.IsIPv4Address("10.20.30.40.50"));
-            Assert.False(StringUtils.IsIPv4Address("10.0.1.2"));
+            Assert.True(StringUtils.IsIPv4Address("10.0.1.2"));
+            Assert.False(StringUtils.IsIPv4Address("10.1"));
+            Assert.False(StringUtils.IsIPv4Address("10..0.1"));
+            Assert.False(StringUtils.IsIPv4Address("10.0.0.256"));
             Assert.Equal(7, StringUtils.StrToIntDef("x", 7));
         }
 

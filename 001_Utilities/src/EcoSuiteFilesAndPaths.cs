@@ -424,11 +424,12 @@ namespace Utilities
             if (sLanguageFile != "")
             {
                 string[] arrFileNames = DirUtils.GetFilesFromDirectory(sLanguageFile, sFileName, true);
-                // The loop only ever returns its first element. When the array is empty, control
-                // falls through to the fallback.
+                // The first non-empty entry is returned (a missing folder gives { "" }). Otherwise
+                // control falls through to the fallback.
                 for (int i = 0; i < arrFileNames.Length; i++)
                 {
-                    return arrFileNames[i];
+                    if (arrFileNames[i].Length > 0)
+                        return arrFileNames[i];
                 }
             }
 
@@ -459,7 +460,7 @@ namespace Utilities
             }
 
             string[] arrFileNames = DirUtils.GetFilesFromDirectory(d.FullName, sFileName, true);
-            if (arrFileNames.Length > 0)
+            if (arrFileNames.Length > 0 && arrFileNames[0].Length > 0)
             {
                 return arrFileNames[0];
             }
@@ -472,7 +473,7 @@ namespace Utilities
             string sFileName = "ES-DeviceDefs.xml";
 
             string[] arrFileNames = DirUtils.GetFilesFromDirectory(GlobalDir_Resources(pConfigIni), sFileName, true);
-            if (arrFileNames.Length > 0)
+            if (arrFileNames.Length > 0 && arrFileNames[0].Length > 0)
             {
                 return arrFileNames[0];
             }
@@ -494,7 +495,7 @@ namespace Utilities
             for (int i = 0; i < 3; i++)
             {
                 string[] arrFileNames = DirUtils.GetFilesFromDirectory(sResourcesPath, sFileName, true);
-                if (arrFileNames.Length > 0)
+                if (arrFileNames.Length > 0 && arrFileNames[0].Length > 0)
                 {
                     return arrFileNames[0];
                 }

@@ -224,13 +224,12 @@ namespace Utilities
         /// <returns>true wenn IP-Adresse Ipv4, andernfalls false</returns>
         public static bool IsIPv4Address(string sIP)
         {
-            // Fewer than four parts are not rejected, so "10.1" passes. An empty part counts as
-            // valid because IsIPSegement treats "" as 1. Null input throws.
+            // Exactly four parts of 0..255; an empty part is rejected. Null input throws.
             string[] aSegements = sIP.Split('.');
-            if (aSegements.Length > 4) return false;
+            if (aSegements.Length != 4) return false;
             foreach (string SSegement in aSegements)
             {
-                if (!IsIPSegement(SSegement))
+                if (!byte.TryParse(SSegement, out _))
                 {
                     return false;
                 }
