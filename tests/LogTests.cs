@@ -36,14 +36,17 @@ namespace Tests
             // only errors go to FEHLER.TXT as well
             Assert.Equal(2, File.ReadAllLines(log.FFehlerTxt).Length);
             Assert.Contains("bad state", File.ReadAllText(log.FFehlerTxt));
+
+            // a logger with a file suffix logs beside the program, under its name
+            Assert.Equal(Path.ChangeExtension(Path.GetFullPath(Environment.GetCommandLineArgs()[0]), "debug.log"), new MyLogger(ini, "debug").FLogFile);
         }
 
         [Fact]
         public void U4_GetLogFileName_AnchorsAFolderAboveTheProgramAtTheProgram()
         {
-            string sLogDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "logs-x"));
+            string sLogDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "logs x"));
             MyConfigFile ini = new MyConfigFile(WriteIni("up.ini", "[GLOBALSETTINGS]", "DIR_LOG=" + sLogDir));
-            // a working folder deeper than the program's, so surplus "../" do not stop at the root
+            // a space in the folder's name, and a working folder deeper than the program's, so surplus "../" do not stop at the root
             string sWork = Environment.CurrentDirectory;
             Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(NewDir("deep"), "a/b/c/d/e/f/g/h/i/j/k/l")).FullName;
             try
@@ -106,7 +109,7 @@ namespace Tests
             LogUtils.WriteTraceFile(sTrace, "");
             string[] pLines = File.ReadAllLines(sTrace);
             Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\tID\ta$", pLines[0]);
-            Assert.Equal(new[] { "b", "bare" }, pLines.Skip(1));
+            Assert.Equal(new[] { "b", "a", "bare" }, pLines.Skip(1));
         }
     }
 }

@@ -76,10 +76,12 @@ namespace Tests
             Assert.Equal(new[] { Path.Combine(sDst, "sub") }, DirUtils.GetSubDirectories(sDst));
 
             Assert.True(DirUtils.SameDirectory(sSrc, Path.Combine(sSrc, "sub", "..")));
+            Assert.True(DirUtils.SameDirectory(sSrc, sSrc + S));
             Assert.False(DirUtils.SameDirectory(sSrc, sDst));
             Assert.Equal("../dst/sub", DirUtils.GetRelativePath(Path.Combine(sDst, "sub"), sSrc + S));
             Assert.Equal("new/", DirUtils.GetRelativePath(Path.Combine(sRoot, "new") + S, sRoot + S));
             Assert.True(Directory.Exists(Path.Combine(sRoot, "new")));
+            Assert.Equal("a b", DirUtils.GetRelativePath(Path.Combine(sRoot, "a b"), sRoot + S));
 
             Assert.True(DirUtils.ClearDirectory(sDst));
             Assert.True(Directory.Exists(sDst));

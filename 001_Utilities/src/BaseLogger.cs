@@ -110,12 +110,14 @@ namespace Utilities
         }
 
         /// <summary>
-        /// FLogFile is still empty at this point, so the suffix is applied to an empty file name.
+        /// The log is named after the executable and lies beside it, with the suffix before the
+        /// extension: "App.exe" and "debug" give "App.debug.log".
         /// </summary>
         public BaseLogger(string sFileSuffix)
         {
             _fiApp = new FileInfo(Environment.GetCommandLineArgs()[0]);
 
+            FLogFile = Path.ChangeExtension(_fiApp.FullName, "log");
             string ext = Path.GetExtension(FLogFile);
             FLogFile = Path.ChangeExtension(Path.GetFullPath(FLogFile), sFileSuffix + ext);
             FCbLogging.FEventHandler += new EventHandler<EvtArg_CB_Logging>(HandleCbLog);
@@ -152,14 +154,22 @@ namespace Utilities
 
         /// <summary>
         /// Drains the shared queue one entry at a time until it is empty. Recursion depth grows
-        /// with the queue length.
+        /// with the queue length. Each entry is taken under the queue's lock, so two threads never
+        /// take the same one.
         /// </summary>
         private void WriteLogFile()
         {
-            if (FMsgList.Count > 0)
+            LogParams para = null;
+            lock (FMsgList.SyncRoot)
             {
-                LogParams para = (LogParams)FMsgList[0];
-                FMsgList.RemoveAt(0);
+                if (FMsgList.Count > 0)
+                {
+                    para = (LogParams)FMsgList[0];
+                    FMsgList.RemoveAt(0);
+                }
+            }
+            if (para != null)
+            {
                 WriteToFile(para);
 
                 if (FMsgList.Count > 0)

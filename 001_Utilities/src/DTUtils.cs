@@ -62,7 +62,7 @@ namespace Utilities {
     }
 
     public static DateTime GetCETDt(DateTime dt) {
-      TimeSpan ts = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now);
+      TimeSpan ts = TimeZone.CurrentTimeZone.GetUtcOffset(dt);
       int iHourOffset = ts.Days * 24 + ts.Hours;
       return dt.AddHours(1 - iHourOffset);
     }
@@ -84,13 +84,15 @@ namespace Utilities {
           DateTime dt = HexStringToDateTime(sHex);
           if (dt > DateTime.MinValue) {
             TimeSpan ts = dt.Subtract(dtNow);
-            double iStdOffset = ts.Days * 24 + ts.Hours + ts.Minutes / 60;
+            double iStdOffset = ts.Days * 24 + ts.Hours + ts.Minutes / 60.0;
             if (sTz == "S")
               return dt.AddHours(-1);
             else if (sTz == "M")
               return dt;
             else if ((iStdOffset > 0) && (iStdOffset < 2)) // wenn die Uhrzeit von IPConsole auf Sommerzeit eingestellt ist.
               return dt.AddHours(-1);
+            else
+              return dt;
           }
         }
       }

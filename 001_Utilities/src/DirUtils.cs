@@ -268,8 +268,9 @@ namespace Utilities
                 // The root ends with a backslash, which Uri needs to treat it as a folder. Without
                 // it, relative paths would start one level too high.
                 Uri rootUri = new Uri(GetAppDirExecute());
-                // The result uses forward slashes and URI escaping, e.g. a space becomes "%20".
-                return rootUri.MakeRelativeUri(fullPath).ToString();
+                // The URI's escapes (a space is "%20") and forward slashes are turned back into a
+                // file-system path.
+                return Uri.UnescapeDataString(rootUri.MakeRelativeUri(fullPath).ToString()).Replace('/', Path.DirectorySeparatorChar);
             }
             catch
             {
@@ -309,7 +310,7 @@ namespace Utilities
                 // a file name and the relative path is worked out from its parent.
                 Uri rootUri = new Uri(sFromThisPath);
 
-                return rootUri.MakeRelativeUri(fullPath).ToString();
+                return Uri.UnescapeDataString(rootUri.MakeRelativeUri(fullPath).ToString()).Replace('/', Path.DirectorySeparatorChar);
             }
             catch
             {
@@ -381,9 +382,9 @@ namespace Utilities
         {
             DirectoryInfo dinfo1 = new DirectoryInfo(sDir1);
             DirectoryInfo dinfo2 = new DirectoryInfo(sDir2);
-            // Compares full paths, ignoring case, so "C:\A" and "c:\a\..\a" count as the same. A
-            // trailing backslash, however, makes the full names differ.
-            return (string.Compare(dinfo1.FullName, dinfo2.FullName,
+            // Compares full paths, ignoring case and a trailing backslash, so "C:\A", "c:\a\" and
+            // "c:\a\..\a" count as the same.
+            return (string.Compare(IncludeTrailingBackslash(dinfo1.FullName), IncludeTrailingBackslash(dinfo2.FullName),
                                    StringComparison.InvariantCultureIgnoreCase) == 0);
         }
 

@@ -417,12 +417,12 @@ namespace Utilities
 
             string sLanguageFile = ConfigUtilsMetering.GetLanguageFilePath(pConfigIni, "");
             sLanguageFile = PathUtils.ReplaceRelativeFolderIDs(sLanguageFile, pConfigIni);
-            // Relative-folder placeholders have to be replaced before GetFullPath, so the full
-            // path is built from the substituted value.
-            sLanguageFile = Path.GetFullPath(sLanguageFile);
 
             if (sLanguageFile != "")
             {
+                // Relative-folder placeholders have to be replaced before GetFullPath, so the full
+                // path is built from the substituted value.
+                sLanguageFile = Path.GetFullPath(sLanguageFile);
                 string[] arrFileNames = DirUtils.GetFilesFromDirectory(sLanguageFile, sFileName, true);
                 // The first non-empty entry is returned (a missing folder gives { "" }). Otherwise
                 // control falls through to the fallback.

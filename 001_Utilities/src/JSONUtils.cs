@@ -93,11 +93,11 @@ namespace Utilities
                 return "";
             }
 
-            WebRequest request = WebRequest.Create(sUrl);
-            request.Credentials = CredentialCache.DefaultCredentials;
-
             try
             {
+                WebRequest request = WebRequest.Create(sUrl);
+                request.Credentials = CredentialCache.DefaultCredentials;
+
                 using (WebResponse httpWebResponse = request.GetResponse())
                 {
                     HttpWebResponse httpResponse = (HttpWebResponse)httpWebResponse;
@@ -126,11 +126,11 @@ namespace Utilities
                 return "";
             }
 
-            WebRequest request = WebRequest.Create(sUrl);
-            request.Credentials = CredentialCache.DefaultCredentials;
-
             try
             {
+                WebRequest request = WebRequest.Create(sUrl);
+                request.Credentials = CredentialCache.DefaultCredentials;
+
                 using (WebResponse httpWebResponse = await request.GetResponseAsync())
                 {
                     HttpWebResponse httpResponse = (HttpWebResponse)httpWebResponse;

@@ -129,9 +129,9 @@ namespace Utilities
                     {
                         if (obj is XmlNode)
                         {
-                            // A child without a "file" attribute throws, and the exception handler
-                            // stops loading the rest of the list.
-                            string sf = (obj as XmlNode).Attributes["file"].Value;
+                            // A child without a "file" attribute (or a comment) gives "", and is
+                            // skipped below.
+                            string sf = (obj as XmlNode).Attributes?["file"]?.Value ?? "";
                             if (sf != "")
                             {
                                 // File names are relative to the folder of the language list file.
@@ -260,10 +260,11 @@ namespace Utilities
         /// <returns></returns>
         public string GetItem(string sName, string sDefaultTxt = "", string sCulture = "")
         {
-            // sCulture is used only while no language is chosen. Once _li is set, the argument is
-            // ignored in later calls.
-            if (_li == null)
+            // The language is searched again while none is chosen, or when sCulture names another
+            // one; a culture with no loaded language leaves _li null.
+            if ((_li == null) || ((sCulture != "") && (_li.FLangId != sCulture)))
             {
+                _li = null;
                 string sc = _culture.Name;
                 if (sCulture != "")
                 {

@@ -120,11 +120,11 @@ namespace Utilities
 
 			string sLogFilePath = ConfigUtils.ReadConfig_Str("GLOBALSETTINGS", "DIR_LOG", @"..\LOG\", pConfigIni, "");
 			sLogFilePath = DirUtils.IncludeTrailingBackslash(sLogFilePath);
-			// Resolving and then relativising the path normalises it; a result going up ("../",
-			// URI form) is anchored at the executable's directory rather than the working directory.
+			// Resolving and then relativising the path normalises it; a result going up ("..\") is
+			// anchored at the executable's directory rather than the working directory.
 			sLogFilePath = Path.GetFullPath(sLogFilePath);
 			sLogFilePath = DirUtils.GetRelativePath(sLogFilePath);
-			string sLogFilePath2 = !sLogFilePath.Contains("./") ? sLogFilePath : DirUtils.GetAppDirExecute() + sLogFilePath;
+			string sLogFilePath2 = !sLogFilePath.Contains("." + Path.DirectorySeparatorChar) ? sLogFilePath : DirUtils.GetAppDirExecute() + sLogFilePath;
 
 			// Under Program Files the error file goes beside the log, otherwise beside the
 			// executable.
@@ -150,7 +150,7 @@ namespace Utilities
 		{
 			if (sFilename == "")
 			{
-				sFilename = Assembly.GetExecutingAssembly().FullName;
+				sFilename = Assembly.GetExecutingAssembly().Location;
 				sFilename = Path.ChangeExtension(sFilename, "log");
 			}
 

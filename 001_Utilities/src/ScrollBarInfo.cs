@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Runtime.InteropServices;
 
 namespace Utilities
@@ -17,7 +16,14 @@ namespace Utilities
     /// a vertical scroll bar only if the lParam of the scroll bar message is NULL. The system always knows the coordinates of a scroll
     /// bar that is part of the window (constructed with the WS_HSCROLL or WS_VSCROLL style).
     /// </summary>
-    public Rectangle rcScrollBar;
+    public RECT rcScrollBar;
+
+    /// <summary>The native RECT: left, top, right and bottom edges, not a position and size.</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct RECT
+    {
+      public int left, top, right, bottom;
+    }
 
     /// <summary>
     /// Height or width of the arrow buttons.

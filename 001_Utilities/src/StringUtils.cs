@@ -229,7 +229,7 @@ namespace Utilities
             if (aSegements.Length != 4) return false;
             foreach (string SSegement in aSegements)
             {
-                if (!byte.TryParse(SSegement, out _))
+                if (!IsIPSegement(SSegement))
                 {
                     return false;
                 }
@@ -239,25 +239,14 @@ namespace Utilities
 
         public static bool IsIPv6Address(string sIP)
         {
-            // This splits on '.' and allows up to six parts of 1..255. It does not recognise the
-            // colon notation.
-            string[] aSegements = sIP.Split('.');
-            if (aSegements.Length > 6) return false;
-            foreach (string SSegement in aSegements)
-            {
-                if (!IsIPSegement(SSegement))
-                {
-                    return false;
-                }
-            }
-            return true;
+            // The colon notation, as the framework's address parser reads it.
+            return System.Net.IPAddress.TryParse(sIP, out System.Net.IPAddress ip) && (ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6);
         }
 
         private static bool IsIPSegement(string sSegment)
         {
-            // The start value 1 makes an empty segment pass the 1..255 range check. A numeric
-            // segment of 0 fails it.
-            int iCode = 1;
+            // A segment is a number of 0..255; the start value -1 makes an empty segment fail.
+            int iCode = -1;
             if (sSegment != "")
             {
                 if (!int.TryParse(sSegment, out iCode))
@@ -265,7 +254,7 @@ namespace Utilities
                     return false;
                 }
             }
-            if ((iCode < 1) || (iCode > 255))
+            if ((iCode < 0) || (iCode > 255))
             {
                 return false;
             }
@@ -327,10 +316,9 @@ namespace Utilities
 
         public static string ClearEmptyLines(this string sLines)
         {
-            // This splits on CR and LF separately, drops blank or whitespace-only lines, and also
-            // removes duplicate lines while keeping the first occurrence. The result is joined
-            // with CRLF and has no trailing line break.
-            List<string> slLines = sLines.Split(new char[] { '\n', '\r' }).Where(s => !string.IsNullOrWhiteSpace(s)).Distinct().ToList();
+            // This splits on CR and LF separately and drops blank or whitespace-only lines. The
+            // result is joined with CRLF and has no trailing line break.
+            List<string> slLines = sLines.Split(new char[] { '\n', '\r' }).Where(s => !string.IsNullOrWhiteSpace(s)).ToList();
             string sResult = "";
             for (int i = 0; i < slLines.Count; i++)
             {
@@ -360,7 +348,7 @@ namespace Utilities
 
         /// <summary>
         /// This table is indexed by character code 0..31, so its order must follow the ASCII
-        /// control codes. CharToVisibleString depends on that when it indexes it by byte.
+        /// control codes. CharToVisibleString depends on that when it indexes it by code.
         /// </summary>
         private static string[] C_Steuerzeichen_Visible = new string[]{
             "<nul>","<soh>","<stx>","<etx>","<eot>","<enq>",
@@ -398,9 +386,9 @@ namespace Utilities
         /// <returns>Umgewandelte(Sichtbare) Zeichenfolge</returns>
         public static string CharToVisibleString(char c)
         {
-            // The cast keeps only the low 8 bits of the UTF-16 code. For example '€' (0x20AC)
-            // becomes 0xAC, which is why the umlaut list is checked before the numeric fallback.
-            byte b = (byte)c;
+            // The whole UTF-16 code is used, so '€' (0x20AC) is found in the umlaut list and any
+            // other code above 127 is shown as its decimal value.
+            int b = c;
             if ((b >= 32) && (b <= 127))
             {
                 return c.ToString();
@@ -413,7 +401,7 @@ namespace Utilities
             {
                 return C_Steuerzeichen_Visible[b];
             }
-            // Codes from 128 to 255 are shown as their decimal value, for example "<200>".
+            // Codes from 128 up are shown as their decimal value, for example "<200>".
             return string.Format("<{0}>", b);
         }
 
@@ -751,10 +739,9 @@ namespace Utilities
             string sLocalCommaText = sCommaText;
             List<string> tmpList = new List<string>();
             int iPos = sLocalCommaText.IndexOf(C_CommaText_Trenner);
-            // The loop condition is > 0, so a separator at position 0 ends it: a leading empty
-            // item stops the parsing and the remaining text is kept as a single item. A trailing
-            // separator adds no empty item.
-            while (iPos > 0)
+            // A separator at position 0 is an empty item. A trailing separator adds no empty
+            // item.
+            while (iPos >= 0)
             {
                 tmpList.Add(sLocalCommaText.Substring(0, iPos));
                 sLocalCommaText = sLocalCommaText.Substring(iPos + C_CommaText_Trenner.Length);
