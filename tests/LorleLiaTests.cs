@@ -83,6 +83,11 @@ namespace Tests
             string sApp = NewDir("app");
             File.WriteAllText(Path.Combine(sApp, "uninstall.log"), "");
             Assert.True(UninstallUtils.WaitForUninstaller(sApp, Register("GateVisu", NewProduct("prog/readme.txt")), 5));
+            // the uninstaller removes prog/ while the wait goes on
+            string sTarget = NewProduct("prog/ES-Metering.exe");
+            string sProduct = Register("ES-Metering", sTarget);
+            System.Threading.Tasks.Task.Delay(500).ContinueWith(t => Directory.Delete(Path.Combine(sTarget, "prog"), true));
+            Assert.True(UninstallUtils.WaitForUninstaller(sApp, sProduct, 5));
             // a product without a known exe name waits for the logs alone
             Assert.False(UninstallUtils.WaitForUninstaller(sApp, Register("Other", NewProduct("prog/readme.txt")), 1));
             Assert.False(UninstallUtils.WaitForUninstaller(sApp, "Unregistered-DSfG", 1));

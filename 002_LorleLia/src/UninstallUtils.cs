@@ -34,6 +34,7 @@ namespace LorleLia {
                 Thread.Sleep(200);
 
                 if (dirTarget != null && sExe != "") {
+                    dirTarget.Refresh();    // Exists is cached; the uninstaller may have removed prog meanwhile
                     if (!dirTarget.Exists) { return true; }
                     FileInfo[] aifi = dirTarget.GetFiles(sExe, SearchOption.TopDirectoryOnly);
                     if (aifi != null) {
