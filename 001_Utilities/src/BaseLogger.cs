@@ -87,6 +87,10 @@ namespace Utilities
             set
             {
                 _cbLogging = value;
+                if (_cbLogging != null)
+                {
+                    _cbLogging.FEventHandler += new EventHandler<EvtArg_CB_Logging>(HandleCbLog);
+                }
             }
         }
 
@@ -206,11 +210,11 @@ namespace Utilities
                 // the finally block.
                 if (FLogFile != "")
                 {
-                    // The "file:" prefix is matched case-insensitively, but Replace removes only
-                    // the lowercase form. The stored FLogFile is also rewritten.
+                    // The "file:" prefix is matched and removed in any case. The stored FLogFile
+                    // is also rewritten.
                     if (FLogFile.ToLower().StartsWith("file:"))
                     {
-                        FLogFile = FLogFile.Replace("file:", "");
+                        FLogFile = FLogFile.Substring("file:".Length);
                     }
 
                     BaseLogUtils.CheckFileSize(FLogFile, FMaxSize);
