@@ -8,12 +8,12 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// U1 INI configuration, U2 cached configuration, U3 culture settings.
+    /// INI configuration, cached configuration, culture settings.
     /// </summary>
     public class ConfigTests : TestEnv
     {
         [Fact]
-        public void U1_ConfigUtils_WritesReadsListsAndDeletesThroughTheProfileFunctions()
+        public void ConfigUtils_WritesReadsListsAndDeletesThroughTheProfileFunctions()
         {
             string sFile = NewFile("u1.ini");
             Assert.True(ConfigUtils.WriteConfig_Str("Sec", "Key", "Wert ä", sFile));
@@ -38,7 +38,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U1_Get_WritesTheDefaultOnlyWhenAskedAndReadsOnlyOneAsTrue()
+        public void Get_WritesTheDefaultOnlyWhenAskedAndReadsOnlyOneAsTrue()
         {
             string sFile = WriteIni("get.ini", "[S]", "Text=true", "Num=x1");
             Assert.Equal("d", ConfigUtils.Get_String("S", "New", "d", true, sFile));
@@ -52,7 +52,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U1_MissingKeysSectionsAndEmptyArguments()
+        public void MissingKeysSectionsAndEmptyArguments()
         {
             string sFile = WriteIni("plain.ini", "[Sec]", "Key = \"quoted value\" ");
             ConfigFile cfg = new ConfigFile(sFile);
@@ -74,7 +74,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U1_GlobalCfgPointsAtTheIniAndResolvesRelativePaths()
+        public void GlobalCfgPointsAtTheIniAndResolvesRelativePaths()
         {
             string sDir = NewDir("global");
             Directory.CreateDirectory(Path.Combine(sDir, "data"));
@@ -100,7 +100,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U2_MyConfigFile_CachesWritesThroughAndReloadsAfterAChange()
+        public void MyConfigFile_CachesWritesThroughAndReloadsAfterAChange()
         {
             string sFile = WriteIni("u2.ini", "[Sec]", "Key=Old", " Indented=skipped");
             MyConfigFile ini = new MyConfigFile(sFile);
@@ -120,7 +120,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U2_OverloadsPreferTheCacheAndFallBackToTheFile()
+        public void OverloadsPreferTheCacheAndFallBackToTheFile()
         {
             string sFile = WriteIni("u2b.ini", "[Sec]", "Num=12");
             MyConfigFile ini = new MyConfigFile(sFile);
@@ -142,7 +142,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U3_CultureSettingsAreStoredPerFileAndPerUser()
+        public void CultureSettingsAreStoredPerFileAndPerUser()
         {
             MyConfigFile ini = new MyConfigFile(NewFile("u3.ini"));
             Assert.True(ini.SetGlobalCultureInfo(new CultureInfo("de-DE")));

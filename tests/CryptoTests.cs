@@ -6,12 +6,12 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// U5 encryption and hashes, U9 password encoding.
+    /// Encryption and hashes, password encoding.
     /// </summary>
     public class CryptoTests : TestEnv
     {
         [Fact]
-        public void U5_AesRoundTripsAndHashesGiveTheKnownDigests()
+        public void AesRoundTripsAndHashesGiveTheKnownDigests()
         {
             string s128 = AesCipher128.Encrypt("Geheimnis ä", "pw");
             string s256 = AesCipher256.Encrypt("Geheimnis ä", "pw");
@@ -34,7 +34,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U5_AWrongPasswordOrCiphertextIsNotDecrypted()
+        public void AWrongPasswordOrCiphertextIsNotDecrypted()
         {
             string s = AesCipher128.Encrypt("Geheimnis", "pw");
             Assert.Throws<CryptographicException>(() => AesCipher128.Decrypt(s, "other"));
@@ -44,7 +44,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U9_PasswordsAreEncodedOnlyWhenTheConfigurationSaysSo()
+        public void PasswordsAreEncodedOnlyWhenTheConfigurationSaysSo()
         {
             MyConfigFile plain = new MyConfigFile(NewFile("plain.ini"));
             Assert.Equal("secret", GD_Password_Utils.EncodePassword("secret", plain));

@@ -7,12 +7,12 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// U10 language texts (GetItem with a default and the indexer fall back to WPF: not called).
+    /// Language texts (GetItem with a default and the indexer fall back to WPF: not called).
     /// </summary>
     public class LanguageTests : TestEnv
     {
         [Fact]
-        public void U10_LanguageUtils_LoadsTheLanguagesThatLanguagesXmlLists()
+        public void LanguageUtils_LoadsTheLanguagesThatLanguagesXmlLists()
         {
             string sRes = NewDir("res");
             string sLang = Directory.CreateDirectory(Path.Combine(sRes, "lang")).FullName;
@@ -40,7 +40,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U10_LangConstListsItsKeysAndKnowsGerman()
+        public void LangConstListsItsKeysAndKnowsGerman()
         {
             var pAll = LangConst.GetAllLangConst(new MyConfigFile(NewFile("const.ini")));
             Assert.Contains(LangConst.S_Licence_modulenotlicenced, pAll);

@@ -6,12 +6,12 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// U6 licence check, U7 licence strings. No licence that passes the check is made here.
+    /// Licence check, licence strings. No licence that passes the check is made here.
     /// </summary>
     public class LicenceTests : TestEnv
     {
         [Fact]
-        public void U6_FreeAppsPassAndEveryOtherAppIsRefused()
+        public void FreeAppsPassAndEveryOtherAppIsRefused()
         {
             MyConfigFile ini = new MyConfigFile(NewFile("lic.ini"));
             Assert.True(LicenceUtils.IsLicenceOK(ini, out DateTime dtFree, false, "ES-Calc"));
@@ -46,14 +46,14 @@ namespace Tests
         [InlineData("ES-DataVisu", "Metering", false)]
         [InlineData("ES-TBOrders", "TBOrders", true)]
         [InlineData("ES-SomethingLonger", "SomethingL", false)]
-        public void U6_ApplicationsMapToTheirLicenceName(string sApp, string sLicApp, bool bFree)
+        public void ApplicationsMapToTheirLicenceName(string sApp, string sLicApp, bool bFree)
         {
             Assert.Equal(sLicApp, LicenceUtils.GetLicApplication(sApp));
             Assert.Equal(bFree, LicenceUtils.IsFreeApp(sApp));
         }
 
         [Fact]
-        public void U7_LicenceStringsAreMadeAndReadBackButNotInstalled()
+        public void LicenceStringsAreMadeAndReadBackButNotInstalled()
         {
             string sCfg = NewFile("lic7.ini");
             string sRequest = LicenceUtils.GetRequestStringEncoded("ES-Reports", sCfg);
@@ -70,7 +70,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U7_LoadAllLicenceData_ListsEachModuleOfTheLicenceSection()
+        public void LoadAllLicenceData_ListsEachModuleOfTheLicenceSection()
         {
             string sCfg = WriteIni("all.ini", "[LICENSE]", "ES-CALC=123", "ES-REPORTS=456");
             AppLicence[] pLic = LicenceUtils.LoadAllLicenceData(new MyConfigFile(sCfg)).ToArray();

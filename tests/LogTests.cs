@@ -7,12 +7,12 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// U4 logging.
+    /// Logging.
     /// </summary>
     public class LogTests : TestEnv
     {
         [Fact]
-        public void U4_LogUtils_WritesThroughMyLoggerIntoTheFolderThatDirLogNames()
+        public void LogUtils_WritesThroughMyLoggerIntoTheFolderThatDirLogNames()
         {
             string sLogDir = NewDir("log");
             MyConfigFile ini = new MyConfigFile(WriteIni("log.ini", "[GLOBALSETTINGS]", "DIR_LOG=" + sLogDir));
@@ -42,7 +42,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U4_GetLogFileName_AnchorsAFolderAboveTheProgramAtTheProgram()
+        public void GetLogFileName_AnchorsAFolderAboveTheProgramAtTheProgram()
         {
             string sLogDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "logs x"));
             MyConfigFile ini = new MyConfigFile(WriteIni("up.ini", "[GLOBALSETTINGS]", "DIR_LOG=" + sLogDir));
@@ -66,7 +66,7 @@ namespace Tests
         [InlineData(eLogLevel.Error, "EW")]
         [InlineData(eLogLevel.Info, "EWI")]
         [InlineData(eLogLevel.All, "EWID")]
-        public void U4_BaseLogger_FiltersByLevel(eLogLevel level, string sExpected)
+        public void BaseLogger_FiltersByLevel(eLogLevel level, string sExpected)
         {
             string sFile = NewFile("level.log");
             BaseLogger log = new BaseLogger(new FileInfo(sFile), sFile) { FLogLvl = level };
@@ -82,7 +82,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U4_CheckFileSize_RotatesPastTheLimitOnly()
+        public void CheckFileSize_RotatesPastTheLimitOnly()
         {
             string sFile = NewFile("big.log");
             File.WriteAllText(sFile, new string('x', 1024 * 1024 + 1));
@@ -97,7 +97,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U4_LogAndTraceFiles()
+        public void LogAndTraceFiles()
         {
             string sFile = NewFile("plain.log");
             LogUtils.WriteLogFile("line one", sFile);

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// L1 LorleLia.exe &lt;product&gt;, and the UninstallUtils branches it rests on.
+    /// LorleLia.exe &lt;product&gt;, and the UninstallUtils branches it rests on.
     /// </summary>
     public class LorleLiaTests : TestEnv, IDisposable
     {
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_LorleLia_WaitsForTheUninstallerThenDeletesTheProductFolderAndCloses()
+        public void LorleLia_WaitsForTheUninstallerThenDeletesTheProductFolderAndCloses()
         {
             string sApp = NewDir("app");
             foreach (string sFile in new[] { "LorleLia.exe", "Utilities.dll", "Utilities.dll.config", "libwin32stub.so", "IWshRuntimeLibrary.dll" })
@@ -78,7 +78,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_WaitForUninstaller_EndsWithTheExeOrTheLogsElseTimesOut()
+        public void WaitForUninstaller_EndsWithTheExeOrTheLogsElseTimesOut()
         {
             string sApp = NewDir("app");
             File.WriteAllText(Path.Combine(sApp, "uninstall.log"), "");
@@ -96,7 +96,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_CanDeleteUserFiles_OnlyWhenTheProgramsAreGone()
+        public void CanDeleteUserFiles_OnlyWhenTheProgramsAreGone()
         {
             string sApp = NewDir("app");
             Assert.False(UninstallUtils.CanDeleteUserFiles(sApp, "P", ""));

@@ -7,14 +7,14 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// U11 suite folders and files, U12 folder helpers.
+    /// Suite folders and files, folder helpers.
     /// </summary>
     public class PathTests : TestEnv
     {
         private static readonly string S = Path.DirectorySeparatorChar.ToString();
 
         [Fact]
-        public void U11_SuiteFoldersComeFromGlobalSettingsWithDefaultsBesideTheProgram()
+        public void SuiteFoldersComeFromGlobalSettingsWithDefaultsBesideTheProgram()
         {
             string sData = NewDir("data");
             string sEvents = NewDir("events");
@@ -39,7 +39,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U11_SuiteFilesFallBackWhenTheirFolderIsMissing()
+        public void SuiteFilesFallBackWhenTheirFolderIsMissing()
         {
             string sRoot = NewDir("root");
             string sMissing = Path.Combine(sRoot, "missing");
@@ -55,7 +55,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U12_DirUtils_CreatesCopiesListsComparesAndClearsFolders()
+        public void DirUtils_CreatesCopiesListsComparesAndClearsFolders()
         {
             string sRoot = NewDir("dirs");
             string sSrc = Path.Combine(sRoot, "src");
@@ -99,7 +99,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U12_SelectFolder_GivesTheFolderBackWhenTheDialogIsCancelled()
+        public void SelectFolder_GivesTheFolderBackWhenTheDialogIsCancelled()
         {
             string sDir = NewDir("select");
             using (Timer timer = new Timer { Interval = 1500 })

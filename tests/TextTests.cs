@@ -7,12 +7,12 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// U13 text and date conversions.
+    /// Text and date conversions.
     /// </summary>
     public class TextTests
     {
         [Fact]
-        public void U13_StringUtils_ConvertsDatesHexAndSeparatedText()
+        public void StringUtils_ConvertsDatesHexAndSeparatedText()
         {
             DateTime dt = new DateTime(2023, 1, 5, 9, 7, 3);
             Assert.Equal("2023-01-05 09:07:03", StringUtils.DateTimeToIso(dt));
@@ -53,7 +53,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U13_DTUtils_ConvertsAndCountsDays()
+        public void DTUtils_ConvertsAndCountsDays()
         {
             DateTime dt = new DateTime(1970, 1, 2);
             Assert.Equal(86400, DTUtils.DateTimeToUnix(dt));

@@ -47,7 +47,7 @@ namespace Tests
     }
 
     /// <summary>
-    /// U8 licence server, U14 JSON and web text.
+    /// Licence server, JSON and web text.
     /// </summary>
     public class WebTests : TestEnv, IClassFixture<LicenceServerFixture>
     {
@@ -59,14 +59,14 @@ namespace Tests
         }
 
         [Fact]
-        public void U8_GetLicenceFromServer_AsksTheServerAndGetsItsRefusal()
+        public void GetLicenceFromServer_AsksTheServerAndGetsItsRefusal()
         {
             string sUrl = LicenceUtils.GetLicenceRequest(_server.FUrl, "user1", "PC1", "10100", "CRC", "ES-Reports");
             Assert.Equal("ERROR:Request invalid", LicenceUtils.GetLicenceFromServer(sUrl, null));
         }
 
         [Fact]
-        public void U8_GetLicenceRequest_EncryptsEachFieldForAServerAddressEndingInSlashOrC()
+        public void GetLicenceRequest_EncryptsEachFieldForAServerAddressEndingInSlashOrC()
         {
             Assert.Equal("", LicenceUtils.GetLicenceRequest("", "u", "p", "o", "c", "a"));
             Assert.Equal("", LicenceUtils.GetLicenceRequest("http://server/licence", "u", "p", "o", "c", "a"));
@@ -81,7 +81,7 @@ namespace Tests
         }
 
         [Fact]
-        public async Task U14_JSONUtils_GivesTheBodyOn200AndTheErrorOtherwise()
+        public async Task JSONUtils_GivesTheBodyOn200AndTheErrorOtherwise()
         {
             string sUrl = _server.FUrl + "GetLicence?user=u1&app=a1";
             Assert.True(JSONUtils.GetWebResponseFromServer(sUrl, out string sBody, out string sError));
@@ -105,7 +105,7 @@ namespace Tests
         }
 
         [Fact]
-        public void U14_Json_RoundTripsALicenceResponse()
+        public void Json_RoundTripsALicenceResponse()
         {
             LicenceResponse lr = new LicenceResponse { User = "u", PC = "p\"c", Module = "m", Options = "10", Licence = "OK" };
             string sJson = Json.Serialize(lr);
