@@ -149,7 +149,7 @@ namespace Utilities
                     break;
             }
 
-            if (bLogMessage == true)
+            if (bLogMessage)
             {
                 FMsgList.Add(para);
                 WriteLogFile();
@@ -222,8 +222,8 @@ namespace Utilities
                     using (TextWriter tw = TextWriter.Synchronized(File.AppendText(FLogFile)))
                     {
                         sMsg = BaseLogUtils.GetLogfileMsg(para);
-                        TextWriter.Synchronized(tw).WriteLine(sMsg);
-                        TextWriter.Synchronized(tw).Flush();
+                        tw.WriteLine(sMsg);
+                        tw.Flush();
                     }
                 }
 
@@ -270,8 +270,8 @@ namespace Utilities
                     using (TextWriter tw = TextWriter.Synchronized(File.AppendText(_sFehlerTxt)))
                     {
                         sMsg = BaseLogUtils.GetLogfileMsg(para);
-                        TextWriter.Synchronized(tw).WriteLine(sMsg);
-                        TextWriter.Synchronized(tw).Flush();
+                        tw.WriteLine(sMsg);
+                        tw.Flush();
                     }
                 }
                 catch (Exception)

@@ -31,9 +31,7 @@ namespace Utilities {
         return;    
       }
       FIsGlobalCFG = false;   // Defaultwert => für TelneBex.CFG
-      string sCFG = C_ConfigSection_GlobalCFG;
-      string sKey = C_ConfigKey_GlobalCFG;
-      string sIni = GetString(sCFG, sKey, "");
+      string sIni = GetString(C_ConfigSection_GlobalCFG, C_ConfigKey_GlobalCFG, "");
       if (sIni != "") {
         if (File.Exists(sIni)) {
           string sCfg = Path.GetFullPath(FConfigFile);
@@ -59,8 +57,7 @@ namespace Utilities {
     }
 
     public virtual bool SetGlobalCultureInfo(CultureInfo ci) {
-      bool      result = (this.GetGlobalCultureInfo().Name != ci.Name) ? WriteString(ConfigFile.C_ConfigSection_Global, ConfigFile.C_ConfigKey_Global_Language, ci.Name) : true; 
-      return result;
+      return (this.GetGlobalCultureInfo().Name != ci.Name) ? WriteString(ConfigFile.C_ConfigSection_Global, ConfigFile.C_ConfigKey_Global_Language, ci.Name) : true;
     }
 
 

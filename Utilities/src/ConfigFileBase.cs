@@ -61,7 +61,7 @@ namespace Utilities {
       if (!File.Exists(this._sConfigFile)) {
         return false;
       }
-      string sBackupFile = "" + Path.Combine(Path.GetDirectoryName(Path.GetFullPath(this._sConfigFile)), Path.GetFileName(this._sConfigFile)) + ".bak";
+      string sBackupFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(this._sConfigFile)), Path.GetFileName(this._sConfigFile)) + ".bak";
       sBackupFile = Path.GetFullPath(sBackupFile);
 
       File.Copy(this._sConfigFile, sBackupFile, overwrite: true);
@@ -74,13 +74,13 @@ namespace Utilities {
       if (!File.Exists(this._sConfigFile)) {
         return pNames;
       }
-      IntPtr pReturnedString = Marshal.AllocCoTaskMem(32767);
+      IntPtr pReturnedString = Marshal.AllocCoTaskMem((int)C_MAX_BUFFER);
       try {
         uint bytesReturned = NativeMethods.GetPrivateProfileSectionNames(pReturnedString, C_MAX_BUFFER, this._sConfigFile);
         if (bytesReturned == 0) {
           return pNames;
         }
-        string local = Marshal.PtrToStringAnsi(pReturnedString, (int)bytesReturned).ToString();
+        string local = Marshal.PtrToStringAnsi(pReturnedString, (int)bytesReturned);
         string[] tmp = local.Substring(0, local.Length - 1).Split('\0');
         foreach (string entry in tmp) {
           if (entry != String.Empty) {
@@ -135,7 +135,7 @@ namespace Utilities {
       if (!File.Exists(this._sConfigFile)) {
         return sDefault;
       }
-      StringBuilder szValue = new StringBuilder(32 * 1024 - 1);   // 32.767 => API - Limit
+      StringBuilder szValue = new StringBuilder((int)C_MAX_BUFFER);   // 32.767 => API - Limit
       NativeMethods.GetPrivateProfileString(sSection, sKey, sDefault, szValue, szValue.Capacity, _sConfigFile);
       string result = szValue.ToString();
       if ((this.FIsGlobalCFG) && (result.StartsWith("."))) {    // Pfade relativ zur aktuellen Exe verwenden!
@@ -153,8 +153,7 @@ namespace Utilities {
         return false;
       }
       try {
-         bool bn = NativeMethods.WritePrivateProfileString(sSection, sKey, sValue, _sConfigFile);
-         return bn;
+         return NativeMethods.WritePrivateProfileString(sSection, sKey, sValue, _sConfigFile);
       } catch {
         return false;
       }

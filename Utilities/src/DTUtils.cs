@@ -50,15 +50,13 @@ namespace Utilities {
     }
 
     public static long DateTimeToUnix(DateTime dt) {
-      DateTime host = new DateTime(1970, 1, 1);
-      long unixTime = (dt.Ticks - host.Ticks) / TimeSpan.TicksPerSecond;
-      return unixTime;
+      DateTime epoch = new DateTime(1970, 1, 1);
+      return (dt.Ticks - epoch.Ticks) / TimeSpan.TicksPerSecond;
     }
 
     public static DateTime UnixToDateTime(long iSeconds) {
-      DateTime host = new DateTime(1970, 1, 1);
-      DateTime dt = host.AddSeconds(iSeconds);
-      return dt;
+      DateTime epoch = new DateTime(1970, 1, 1);
+      return epoch.AddSeconds(iSeconds);
     }
 
     public static DateTime GetCETDt(DateTime dt) {
@@ -69,9 +67,9 @@ namespace Utilities {
 
     public static DateTime HexStringToDateTime(string sHex) {
       if ((sHex != null) && (sHex != "")) {
-        long dt = 0;
-        if (Int64.TryParse(sHex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out dt)) {
-          return UnixToDateTime(dt);
+        long iSeconds = 0;
+        if (Int64.TryParse(sHex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out iSeconds)) {
+          return UnixToDateTime(iSeconds);
         }
       }
       return DateTime.MinValue;
@@ -177,7 +175,7 @@ namespace Utilities {
       if (iInterval <= 0) {
         return DateTime.UtcNow;
       }
-      return DateTime.UtcNow.AddSeconds((double)iInterval);
+      return DateTime.UtcNow.AddSeconds(iInterval);
     } // GetNextIntervalTimestamp
 
     public static DateTime GetNextIntervalTimestamp(DateTime dtBase, int iInterval) {
@@ -196,12 +194,12 @@ namespace Utilities {
           dtResult = new DateTime(dtResult.Year, dtResult.Month, 1, 0, 0, 0);                                      // auf den 1. des Monats 
         }
         while (dtResult < DateTime.Now) {
-          dtResult = dtResult.AddSeconds((double)iInterval);   // zum ganzen Zeitpukt addieren 
+          dtResult = dtResult.AddSeconds(iInterval);   // zum ganzen Zeitpukt addieren 
         }
       } else {
-        dtResult = dtBase.AddSeconds((double)iInterval);
+        dtResult = dtBase.AddSeconds(iInterval);
         while (dtResult < DateTime.Now) {
-          dtResult = dtResult.AddSeconds((double)iInterval);   // zum Basis-Zeitpukt addieren 
+          dtResult = dtResult.AddSeconds(iInterval);   // zum Basis-Zeitpukt addieren 
         }
       }
       return dtResult;
@@ -223,7 +221,7 @@ namespace Utilities {
       }
       // Ab Zeitpunkt in Schritten weiterzählen bis die Bedingung erfüllt ist
       while (dtResult <= dtBase) {
-        dtResult = dtResult.AddSeconds((double)iInterval);   // zum ganzen Zeitpukt addieren 
+        dtResult = dtResult.AddSeconds(iInterval);   // zum ganzen Zeitpukt addieren 
       }
       return dtResult;
     } // GetNextIntervalTimestampRel
@@ -243,7 +241,7 @@ namespace Utilities {
           if (pHolidays == null) {
             iResult++;
           } else {
-            int iCnt = System.Linq.Enumerable.Count(pHolidays, x => ((x.Day == dt.Day) && (x.Month == dt.Month)));
+            int iCnt = pHolidays.Count(x => ((x.Day == dt.Day) && (x.Month == dt.Month)));
             if (iCnt == 0) {
               iResult++;
             }

@@ -198,8 +198,7 @@ namespace Utilities
                 {
                     dirInfo.Create();
                 }
-                var dirInfo2 = new DirectoryInfo(sDir);
-                return dirInfo2.Exists;
+                return new DirectoryInfo(sDir).Exists;
             }
 
             return true;
@@ -398,7 +397,7 @@ namespace Utilities
             {
                 // Process.Start on a folder path opens it through the shell, which for a folder is
                 // the file explorer.
-                System.Diagnostics.Process.Start($@"{sDir}");
+                System.Diagnostics.Process.Start(sDir);
             }
         }
 

@@ -682,59 +682,59 @@ namespace Utilities
             switch (sExe)
             {
                 case C_ModuleName_ES_AbrufCtrl:
-                case ("ES-MeteringAbrufCtrl"):
+                case "ES-MeteringAbrufCtrl":
                     return "Call control";
                 case C_ModuleName_ES_AlarmWin:
-                case ("ES-MeteringAlarm"):
+                case "ES-MeteringAlarm":
                     return "Alarm window";
                 case C_ModuleName_ES_DataCalc:
-                case ("ES-MeteringCalc"):
+                case "ES-MeteringCalc":
                     return "Calculator";
                 case C_ModuleName_ES_DataConv:
                     return "Data converter";
                 case C_ModuleName_ES_DataVisu:
-                case ("ES-MeteringDataVisu"):
+                case "ES-MeteringDataVisu":
                     return "Data visualization";
                 case C_ModuleName_ES_MobileDB:
-                case ("ES-MeteringDB"):
+                case "ES-MeteringDB":
                     return "Mobile DB converter";
                 case C_ModuleName_ES_DBManager:
-                case ("ES-MeteringDBManager"):
+                case "ES-MeteringDBManager":
                     return "DB manager";
                 case C_ModuleName_ES_DeviceTypes:
                     return "Device type manager";
                 case C_ModuleName_ES_LangRes:
-                case ("ES-MeteringLangRes"):
+                case "ES-MeteringLangRes":
                     return "Language ressources";
                 case C_ModuleName_ES_MeldConfig:
-                case ("ES-MeteringMeldConfig"):
+                case "ES-MeteringMeldConfig":
                     return "Event configuration";
                 case C_ModuleName_ES_Monitor:
-                case ("ES-MeteringMonitor"):
+                case "ES-MeteringMonitor":
                     return "Online monitor";
                 case C_ModuleName_ES_AlarmNotifier:
-                case ("ES-MeteringNotification"):
+                case "ES-MeteringNotification":
                     return "Alarm notification";
                 case C_ModuleName_ES_MobilePush:
-                case ("ES-MeteringPushNotifier"):
+                case "ES-MeteringPushNotifier":
                     return "Push notifier";
                 case C_ModuleName_ES_Reports:
-                case ("ES-MeteringReports"):
+                case "ES-MeteringReports":
                     return "Reporting";
                 case C_ModuleName_ES_StaDa:
-                case ("ES-MeteringStaDa"):
+                case "ES-MeteringStaDa":
                     return "Master data";
                 case C_ModuleName_ES_Termin:
-                case ("ES-MeteringTermin"):
+                case "ES-MeteringTermin":
                     return "Scheduler";
                 case C_ModuleName_ES_Settings:
-                case ("ES-MeteringSettings"):
+                case "ES-MeteringSettings":
                     return "Settings";
                 case C_ModuleName_ES_Kompakt:
                     return "ES-Kompaktgeraete";
                 // This entry maps in the opposite direction, turning a bare "Metering" into the
                 // module name rather than into a label.
-                case ("Metering"):
+                case "Metering":
                     return C_ModuleName_ES_Metering;
 
                 default:

@@ -127,11 +127,11 @@ namespace Utilities
                 {
                     foreach (var obj in docElement.ChildNodes)
                     {
-                        if (obj is XmlNode)
+                        if (obj is XmlNode node)
                         {
                             // A child without a "file" attribute (or a comment) gives "", and is
                             // skipped below.
-                            string sf = (obj as XmlNode).Attributes?["file"]?.Value ?? "";
+                            string sf = node.Attributes?["file"]?.Value ?? "";
                             if (sf != "")
                             {
                                 // File names are relative to the folder of the language list file.
@@ -144,7 +144,7 @@ namespace Utilities
                         }
                     }
                 }
-                return (true);
+                return true;
             }
             catch (Exception ex)
             {
@@ -294,9 +294,9 @@ namespace Utilities
                 // Falls back to WPF application resources. FindResource throws when the key is
                 // missing, which the empty catch turns into the default text.
                 object obj = Application.Current?.FindResource(sName);
-                if (obj is string @s)
+                if (obj is string s)
                 {
-                    return @s;
+                    return s;
                 }
             }
             catch

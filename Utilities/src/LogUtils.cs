@@ -97,8 +97,7 @@ namespace Utilities
 					StackTrace stackTrace = new StackTrace(); // get call stack
 					if (stackTrace.FrameCount > 1)
 					{
-						MethodBase methodBase = stackTrace.GetFrame(1).GetMethod();
-						mb = methodBase;
+						mb = stackTrace.GetFrame(1).GetMethod();
 					}
 
 					// Only frames 2 to 5 are emitted, outermost first, as empty debug entries

@@ -205,7 +205,7 @@ namespace Utilities
 
             if (pLogger == null)
             {
-                { return; } // #5099 - Fehler bei schließendem Programm, in dem keine BaseLogger.dll mehr existiert
+                return; // #5099 - Fehler bei schließendem Programm, in dem keine BaseLogger.dll mehr existiert
             }
 
             CB_Logging cbL = pLogger.FCbLogging;

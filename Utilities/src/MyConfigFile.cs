@@ -131,10 +131,7 @@ namespace Utilities
     }
 
     public override bool SetGlobalCultureInfo(CultureInfo ci) {
-      string sci    = ci.Name;
-      string sci1   = SetValue(ConfigFile.C_ConfigSection_Global, ConfigFile.C_ConfigKey_Global_Language, sci, bWriteKonfig: true);
-      bool   result = (sci1 == sci);
-      return result;
+      return SetValue(ConfigFile.C_ConfigSection_Global, ConfigFile.C_ConfigKey_Global_Language, ci.Name, bWriteKonfig: true) == ci.Name;
     }
 
     public override CultureInfo GetUserCultureInfo() {

@@ -8,7 +8,7 @@ namespace Utilities
 	{
 		public static string ReplaceRelativeFolderIDs(this string sPath, MyConfigFile pConfigIni)
 		{
-			if(sPath == null || sPath == string.Empty || sPath == "") 
+			if(string.IsNullOrEmpty(sPath))
 			{
 				return sPath;
 			}
@@ -76,7 +76,7 @@ namespace Utilities
 
 				// Past case 12 no name is set, so this break is the only exit while a '[' is still
 				// present.
-				if(!(sFolder != ""))
+				if(sFolder == "")
 				{
 					break;
 				}

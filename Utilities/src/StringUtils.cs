@@ -54,7 +54,7 @@ namespace Utilities
                 // "no date" marker the formatting methods turn back into "".
                 if (string.IsNullOrEmpty(sDt)) return DateTime.MinValue;
                 // Datum in der Zeichenkette beinhaltet ?
-                if (sDt.Contains("?")) return DateTime.MinValue; ;
+                if (sDt.Contains("?")) return DateTime.MinValue;
                 // Parsing uses the invariant culture, so the result does not depend on the
                 // machine's regional settings. The text must match sFormat exactly; for example
                 // "2023-01-05" does not parse with "yyyy-MM-dd HH:mm:ss".
@@ -341,7 +341,7 @@ namespace Utilities
             // Every character from 0 to 31 is removed, including tab, CR and LF.
             for (int i = 0; i < 32/* Space in ASCII*/; i++)
             {
-                sResult = sResult.Replace(((char)(i)).ToString(), "");
+                sResult = sResult.Replace(((char)i).ToString(), "");
             }
             return sResult;
         }
@@ -363,16 +363,16 @@ namespace Utilities
             string sResult = s;
             for (int i = 0; i < C_Steuerzeichen_Visible.Length; i++)
             {
-                sResult = sResult.Replace(((char)(i)).ToString(), C_Steuerzeichen_Visible[i]);
+                sResult = sResult.Replace(((char)i).ToString(), C_Steuerzeichen_Visible[i]);
             }
             // Tabs are always restored after the replacement loop. CR and LF stay as tags only
             // when bCRLFVisible is set. If the input text already contained "<tab>", "<lf>" or
             // "<cr>", it is turned into real control characters too.
-            sResult = sResult.Replace("<tab>", ('\t').ToString());
+            sResult = sResult.Replace("<tab>", "\t");
             if (!bCRLFVisible)
             {
-                sResult = sResult.Replace("<lf>", ('\n').ToString());
-                sResult = sResult.Replace("<cr>", ('\r').ToString());
+                sResult = sResult.Replace("<lf>", "\n");
+                sResult = sResult.Replace("<cr>", "\r");
             }
             return sResult;
         }
@@ -437,7 +437,7 @@ namespace Utilities
             {
                 resultBytes[i] = Convert.ToByte(sHexValue.Substring((i * 2), 2), 16);
             }
-            return Encoding.Unicode.GetString(resultBytes); ;
+            return Encoding.Unicode.GetString(resultBytes);
         }
 
         public static string TrimAllCtrlChars(string s)
