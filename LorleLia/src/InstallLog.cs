@@ -77,8 +77,7 @@ namespace LorleLia
                 {
                     // Each line is the 14-digit timestamp, a tab, then the message, e.g.
                     // "20240305143007\tDone".
-                    string sTimeStamp = string.Format("{0}{1}{2}", DateTimeToYYYYMMDDhhmmss(DateTime.Now), '\x09', sMsg);
-                    sw.WriteLine(sTimeStamp);
+                    sw.WriteLine(string.Format("{0}{1}{2}", DateTimeToYYYYMMDDhhmmss(DateTime.Now), '\t', sMsg));
                 }
             }
             catch

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using LorleLia;
 using Utilities;
 using IWshRuntimeLibrary;
 

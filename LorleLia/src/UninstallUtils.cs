@@ -36,16 +36,16 @@ namespace LorleLia {
                 if (dirTarget != null && sExe != "") {
                     dirTarget.Refresh();    // Exists is cached; the uninstaller may have removed prog meanwhile
                     if (!dirTarget.Exists) { return true; }
-                    FileInfo[] aifi = dirTarget.GetFiles(sExe, SearchOption.TopDirectoryOnly);
-                    if (aifi != null) {
-                        if (aifi.Length == 0) { return true; }
+                    FileInfo[] aExeFiles = dirTarget.GetFiles(sExe, SearchOption.TopDirectoryOnly);
+                    if (aExeFiles != null) {
+                        if (aExeFiles.Length == 0) { return true; }
                     }
                 }
 
                 // This runs on every pass even when the exe check applies. No .log files left in
                 // sDir also counts as finished.
-                string[] aifs1 = Directory.GetFiles(sDir, "*.log", SearchOption.TopDirectoryOnly);
-                if (aifs1.Length == 0) { return true; }
+                string[] aLogFiles = Directory.GetFiles(sDir, "*.log", SearchOption.TopDirectoryOnly);
+                if (aLogFiles.Length == 0) { return true; }
             }
             return false;
         }
@@ -64,22 +64,22 @@ namespace LorleLia {
             bool bRes = dirAll.Exists && !dirTarget.Exists;
             if (dirTarget.Exists) {
                 WriteInfoLog(sDir, string.Format("Directory exists {0}", dirTarget.FullName));
-                FileInfo[] aifs1 = dirTarget.GetFiles("*.exe", SearchOption.TopDirectoryOnly);
-                if (aifs1.Length == 0) {
+                FileInfo[] aExeFiles = dirTarget.GetFiles("*.exe", SearchOption.TopDirectoryOnly);
+                if (aExeFiles.Length == 0) {
                     bRes = true;
                 } else {
-                    WriteInfoLog(sDir, string.Format("Gefundene EXEs: {0}", aifs1.Length.ToString()));
-                    foreach (FileInfo fi in aifs1) {
-                        WriteInfoLog(sDir, string.Format("{0}", fi.FullName));
+                    WriteInfoLog(sDir, string.Format("Gefundene EXEs: {0}", aExeFiles.Length));
+                    foreach (FileInfo fi in aExeFiles) {
+                        WriteInfoLog(sDir, fi.FullName);
                     }
                 }
             }
 
             if (bRes) {
-                FileInfo[] aifs2 = dirAll.GetFiles("*.*", SearchOption.AllDirectories);
-                WriteInfoLog(sDir, string.Format("Gefundene Dateien: {0}", aifs2.Length.ToString()));
+                FileInfo[] aAllFiles = dirAll.GetFiles("*.*", SearchOption.AllDirectories);
+                WriteInfoLog(sDir, string.Format("Gefundene Dateien: {0}", aAllFiles.Length));
                 // An install folder with no files at all is deleted here, and false is returned.
-                if (aifs2.Length == 0) { dirAll.Delete(true); return false; }
+                if (aAllFiles.Length == 0) { dirAll.Delete(true); return false; }
             }
 
             return bRes;
